@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class RotateArrow : MonoBehaviour {
+
+    Transform target;
+    public float speed;
+
+    void Awake () {   
+        
+    }
+    
+    void Start () {
+        // Needs an object tagged "target" at Start, or this throws.
+        target = GameObject.FindWithTag("target").transform;
+
+        float angle;           
+        Vector3 dir = target.position;
+        // Angle in degrees from this object toward the target. A target straight above gives 90.
+        angle = Mathf.Atan2 (dir.y - transform.position.y, target.position.x - transform.position.x) *Mathf.Rad2Deg;
+        transform.eulerAngles = new Vector3(0,0,angle);
+    }
+    
+    void Update () {
+        // Re-aims only while the left mouse button is held.
+        if(Input.GetMouseButton(0))
+        {
+            float angle;           
+            Vector3 dir = target.position;
+            angle = Mathf.Atan2 (dir.y - transform.position.y, target.position.x - transform.position.x) *Mathf.Rad2Deg;
+            transform.eulerAngles = new Vector3(0,0,angle);        
+        }
+    }
+}

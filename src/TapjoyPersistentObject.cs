@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class TapjoyPersistentObject : MonoBehaviour
+{
+	private Ray ray;
+	private RaycastHit rayCastHit;
+	
+	public TextMesh getTapPointsText;
+	
+}
