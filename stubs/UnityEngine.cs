@@ -44,7 +44,12 @@ namespace UnityEngine
 			Engine.objects.Add(this);
 		}
 		public bool activeInHierarchy => activeSelf && !gone && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
-		public void SetActive(bool value) { activeSelf = value; }
+		public void SetActive(bool value)
+		{
+			activeSelf = value;
+			if (!value)
+				Engine.Sleep(this);
+		}
 		/// <summary>The host's AddComponent: attaches a component it has set up.</summary>
 		public T Add<T>(T component) where T : Component
 		{
@@ -413,21 +418,15 @@ namespace UnityEngine
 				Load(nextLevel);
 		}
 
-		/// <summary>Awake and OnEnable for what has come into the scene or been switched on, OnDisable for what was switched off.</summary>
+		/// <summary>Awake and OnEnable for what has come into the scene or been switched on.</summary>
 		static void Wake()
 		{
-			foreach (MonoBehaviour b in Behaviours())
+			foreach (MonoBehaviour b in Behaviours().Where(b => Runs(b) && !b.live))
 			{
-				bool on = Runs(b);
-				if (on && !b.live)
-				{
-					if (!b.awake)
-						Call(b, "Awake", null);
-					b.awake = b.live = true;
-					Call(b, "OnEnable", null);
-				}
-				else if (!on && b.live)
-					Disable(b);
+				if (!b.awake)
+					Call(b, "Awake", null);
+				b.awake = b.live = true;
+				Call(b, "OnEnable", null);
 			}
 		}
 
@@ -441,12 +440,18 @@ namespace UnityEngine
 			Call(b, "OnDisable", null);
 		}
 
+		/// <summary>OnDisable for what was running below an object that is switched off or removed.</summary>
+		internal static void Sleep(GameObject gameObject)
+		{
+			foreach (MonoBehaviour b in Subtree(gameObject).SelectMany(o => o.components.OfType<MonoBehaviour>()).Where(b => b.live).ToList())
+				Disable(b);
+		}
+
 		static void Remove(GameObject gameObject)
 		{
+			Sleep(gameObject);
 			foreach (GameObject o in Subtree(gameObject).ToList())
 			{
-				foreach (MonoBehaviour b in o.components.OfType<MonoBehaviour>().Where(b => b.live))
-					Disable(b);
 				objects.Remove(o);
 				o.gone = true;
 			}
