@@ -231,7 +231,6 @@ namespace UnityEngine
 	public struct RaycastHit
 	{
 		public Transform transform;
-		public Vector3 point;
 	}
 
 	public struct LayerMask
@@ -256,7 +255,6 @@ namespace UnityEngine
 					continue;
 				maxDistance = distance;
 				hitInfo.transform = o.transform;
-				hitInfo.point = new Vector3(ray.origin.x, ray.origin.y, p.z);
 			}
 			return hitInfo.transform != null;
 		}
