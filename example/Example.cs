@@ -216,6 +216,7 @@ public static class Example
 	static GameObject ButtonObj(string name, GameObject parent, float x, float y, bool active = true)
 	{
 		GameObject o = Obj(name, parent, x, y, active);
+		o.layer = 5; // the UI layer, which the arrow's mask (32) holds
 		o.Add(new SpriteRenderer { sprite = Art(name) });
 		o.Add(new BoxCollider { size = new Vector3(3, 2, 0) });
 		o.Add(new Button { upSprite = Art(name), downSprite = Art(name + " pressed") });

@@ -21,7 +21,7 @@ public class Arrow : MonoBehaviour {
 		if(manager.isGame &&!manager.isOver && !manager.isLaunched){
 		Ray ray = cam.ScreenPointToRay(Input.mousePosition);
 		//If Raycast touches nothing
-		if(!Physics.Raycast(ray, out hit, (int)lay)){
+		if(!Physics.Raycast(ray, out hit, Mathf.Infinity, lay)){
 			if(Input.GetMouseButtonDown(0)){
 			//Enable arrow at the beginning
 			GetComponent<SpriteRenderer>().enabled = true;

@@ -32,6 +32,7 @@ namespace UnityEngine
 	public class GameObject : Object
 	{
 		public string tag = "Untagged";
+		public int layer;
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform;
 		internal bool kept, gone;
@@ -162,6 +163,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public const float Rad2Deg = 57.29578f;
+		public const float Infinity = float.PositiveInfinity;
 		public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
 		public static float Abs(float f) => Math.Abs(f);
 	}
@@ -241,8 +243,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
-		/// <summary>Hits the nearest active BoxCollider whose x/y box holds the ray (cast along +z).</summary>
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance)
+		/// <summary>Hits the nearest active BoxCollider on a layer of the mask whose x/y box holds the ray (cast along +z).</summary>
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask = -1)
 		{
 			hitInfo = new RaycastHit();
 			foreach (GameObject o in Engine.objects)
@@ -250,7 +252,7 @@ namespace UnityEngine
 				BoxCollider box = o.GetComponent<BoxCollider>();
 				Vector3 p = o.transform.position;
 				float distance = p.z - ray.origin.z;
-				if (box == null || !o.activeInHierarchy || distance < 0 || distance > maxDistance
+				if (box == null || !o.activeInHierarchy || (1 << o.layer & layerMask) == 0 || distance < 0 || distance > maxDistance
 					|| Math.Abs(ray.origin.x - p.x) > box.size.x / 2 || Math.Abs(ray.origin.y - p.y) > box.size.y / 2)
 					continue;
 				maxDistance = distance;

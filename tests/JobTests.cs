@@ -209,6 +209,8 @@ public class JobTests
 	{
 		Game();
 		Transform arrow = Obj("Arrow").transform;
+		// A wall off the UI layer, under the pointer, does not stop the aim.
+		new GameObject("Wall").Add(new BoxCollider { size = new Vector3(1, 100, 0) }).transform.position = new Vector3(-10, 0, 0);
 		Input.mousePosition = Camera.main.WorldToScreenPoint(new Vector3(-10, 0, 0));
 		Input.held = true;
 		Steps(2);
