@@ -34,7 +34,7 @@ public class Arrow : MonoBehaviour {
 				
 				lookPos = Camera.main.ScreenToWorldPoint(mousePos);
 				distance = Vector2.Distance(new Vector2(lookPos.x, lookPos.y), new Vector2(transform.position.x,transform.position.y));
-				distance = Mathf.Abs((float)distance);
+				distance = Mathf.Abs(distance);
 				Vector3 temp = transform.localScale;
 				// The arrow stretches with drag length, e.g. a point 20 units away gives a y scale
 				// of 2.

@@ -18,7 +18,7 @@ public class DrawHeart : MonoBehaviour {
 			chrono += Time.deltaTime;
 
 		}else{
-			GameObject temp = Instantiate(heart, transform.position, Quaternion.identity) as GameObject;
+			Instantiate(heart, transform.position, Quaternion.identity);
 			chrono = 0;
 		}
 	}

@@ -14,9 +14,8 @@ public class RotateArrow : MonoBehaviour {
         target = GameObject.FindWithTag("target").transform;
 
         float angle;           
-        Vector3 dir = target.position;
         // Angle in degrees from this object toward the target. A target straight above gives 90.
-        angle = Mathf.Atan2 (dir.y - transform.position.y, target.position.x - transform.position.x) *Mathf.Rad2Deg;
+        angle = Mathf.Atan2 (target.position.y - transform.position.y, target.position.x - transform.position.x) *Mathf.Rad2Deg;
         transform.eulerAngles = new Vector3(0,0,angle);
     }
     
@@ -25,8 +24,7 @@ public class RotateArrow : MonoBehaviour {
         if(Input.GetMouseButton(0))
         {
             float angle;           
-            Vector3 dir = target.position;
-            angle = Mathf.Atan2 (dir.y - transform.position.y, target.position.x - transform.position.x) *Mathf.Rad2Deg;
+            angle = Mathf.Atan2 (target.position.y - transform.position.y, target.position.x - transform.position.x) *Mathf.Rad2Deg;
             transform.eulerAngles = new Vector3(0,0,angle);        
         }
     }
