@@ -38,9 +38,7 @@ public class HurtBehavior : MonoBehaviour {
            
     void OnCollisionEnter2D (Collision2D coll) 
     {  
-        if (coll.gameObject.tag.Contains
-        ("asteroid")||coll.gameObject.tag.Contains
-        ("weapon")||coll.gameObject.tag.Contains("ground")) {
+        if (coll.gameObject.tag.Contains("asteroid")||coll.gameObject.tag.Contains("weapon")||coll.gameObject.tag.Contains("ground")) {
             scream.head.GetComponent<HingeJoint2D>().enabled = false;
             int value = UnityEngine.Random.Range(0,scream.screams.Count);
             sr.color      = new Color(1,0.5f,0.5f,1);
