@@ -17,9 +17,9 @@ public class TheatreSetup : MonoBehaviour {
     void makeItFallSetup()
     {
         // The int overload excludes the max, so this yields 0 or 1 with even odds.
-        int value = UnityEngine.Random.Range(0, 2);
+        int fallSpot = UnityEngine.Random.Range(0, 2);
         Vector3 pos = new Vector3(0, 0, 0);
-        if (value == 0)
+        if (fallSpot == 0)
         {
              
             pos = makeItFallPos1;
@@ -29,9 +29,9 @@ public class TheatreSetup : MonoBehaviour {
             pos = makeItFallPos2;
         }
 
-        int value2 = UnityEngine.Random.Range(0, 2);
+        int ballType = UnityEngine.Random.Range(0, 2);
 
-        if (value2 == 0)
+        if (ballType == 0)
         {
             Instantiate(heartBall, pos, Quaternion.identity);
         }
@@ -44,12 +44,12 @@ public class TheatreSetup : MonoBehaviour {
     void FallOnSetup()
     {
         // Used only for spikes, to choose the floor spot or the wall spot turned 90 degrees.
-        int value = UnityEngine.Random.Range(0, 2);
+        int spikeSpot = UnityEngine.Random.Range(0, 2);
         Vector3 pos = new Vector3(0, 0, 0);
 
-        int value2 = UnityEngine.Random.Range(0, 2);
+        int hazardType = UnityEngine.Random.Range(0, 2);
 
-        if (value2 == 0)
+        if (hazardType == 0)
         {
             // Fixed world positions for the cactus and spike spots.
             pos = new Vector3(16.7f, -9.3f, 0);
@@ -58,7 +58,7 @@ public class TheatreSetup : MonoBehaviour {
         else
         {
             Vector3 rot = new Vector3(0, 0, 0);
-            if (value == 0)
+            if (spikeSpot == 0)
             {
                 pos = new Vector3(14.1f, -10.5f, 0);
             }
