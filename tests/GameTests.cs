@@ -10,15 +10,15 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of shared/JOBS.md, through the scenes that the example builds and the input it
-/// reads, then the rules that the jobs rest on. What the stand-ins print is read back.
+/// One test for each thing the player or the store does, through the scenes that the example builds
+/// and the input it reads, then the rules those rest on. What the stand-ins print is read back.
 /// </summary>
-public class JobTests
+public class GameTests
 {
 	readonly StringWriter output = new StringWriter();
 	string Said => output.ToString();
 
-	public JobTests()
+	public GameTests()
 	{
 		Console.SetOut(output);
 		Engine.Reset();
